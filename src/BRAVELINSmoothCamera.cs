@@ -85,7 +85,7 @@ public class BRAVELINSmoothCamera : MonoBehaviour {
 
 	public void Restart()
 	{
-		UnityEngine.SceneManagement.SceneManager.LoadScene("Zoo City Final");
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Transport mapNew");
 
 	}
 

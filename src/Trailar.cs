@@ -113,6 +113,7 @@ public class Trailar : MonoBehaviour
       if (atAni) {
 
         BGSound puga = atAni.GetComponent<BGSound> ();
+        puga.Coin_S ();
       }
     }
   }

@@ -189,7 +189,7 @@ public static partial class Scenes
         }
         driver.Slop = Child(truck.transform, "Slope", new Vector3(0, -1, -10));
         driver.Slop.SetActive(false);
-        driver.CarPark = Child(truck.transform, "Carpark", new Vector3(0, -1.4f, -20));
+        driver.CarPark = Child(truck.transform, "Carpark", new Vector3(0, 0, -20));
         driver.CarPark.tag = "Carpark";
         Box<BoxCollider>(driver.CarPark, 3, 0.5f, 3);
         GameObject door = Child(truck.transform, "DoorTrriger", new Vector3(0, 0, -16));

@@ -44,6 +44,38 @@ public sealed class Play
         return text;
     }
 
+    /// <summary>From the menu into a level, as a player does it.</summary>
+    public static Play Level(int level, string mode = "Deluxe_Mode")
+    {
+        var play = new Play();
+        PlayerPrefs.SetInt("unlockLevel", 24);
+        play.Run("Splace.play_click", "ChooseMode." + mode, "Chooselevel.LevelClick " + level, "wait 2.1");
+        Assert.Equal("Transport mapNew", Scene);
+        return play;
+    }
+
+    public static GameObject Main { get { return GameObject.FindGameObjectWithTag("MainCamera"); } }
+    public static Level Lvl { get { return Main.GetComponent<Level>(); } }
+    public static Play_Area Area { get { return Main.GetComponent<Play_Area>(); } }
+    public static GameObject Truck { get { return Main.GetComponent<BRAVELINSmoothCamera>().UserTruck[PlayerPrefs.GetInt("MyTruck")]; } }
+    public static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
+
+    /// <summary>Parks the truck and waits for the bar and the first bike (3.4 s and 3 s).</summary>
+    public void Park() { Run("move Player parkingplace(Clone)", "wait 7"); }
+
+    public void LoadBikes()
+    {
+        while (Player != Truck) Run("move Player BikeParkT");
+    }
+
+    public void Deliver()
+    {
+        Park();
+        LoadBikes();
+        Run("wait 1", "move Player Zooparking(Clone)");
+        for (int i = 0; i < 500 && !Area.GameWinC.enabled; i++) Run("wait 0.02");
+    }
+
     public static T Get<T>(string name) where T : Component
     {
         GameObject go = GameObject.Find(name);

@@ -148,7 +148,7 @@ public static partial class Scenes
         scale.realwidth = 200;
         scale.realheight = 100;
 
-        GameObject resetPoints = Path("Resetpoints", new Vector3(0, -47, 520), new Vector3(10, 0, 0), new Vector3(10, 0, 10));
+        GameObject resetPoints = Path("Resetpoints", new Vector3(0, -47, 520), zero, new Vector3(10, 0, 0), new Vector3(10, 0, 10));
         resetPoints.AddComponent<Resetpoints>();
 
         foreach (GameObject root in new[] { ground, hud, rccCamera, lift, deck, stopAnim, checkPoints, trucks[0], trucks[1], trucks[2], trucks[3],

@@ -121,8 +121,8 @@ public static partial class Scenes
         walking.distance = 1;
         walking.Current_Mode = CharacterWalking.Character_Mode.Walk;
         walking.Male = true;
-        GameObject front = Child(walker.transform, "Trigger", new Vector3(0, 0, 1.5f));
-        Box<BoxCollider>(front, 1, 1.8f, 1.5f, true);
+        GameObject front = Child(walker.transform, "Trigger", new Vector3(0, 0, 1.2f));
+        Box<BoxCollider>(front, 1, 1.8f, 1.2f, true);
         front.AddComponent<TriggerAICharacter>();
         GameObject[] busPoints =
         {

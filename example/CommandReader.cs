@@ -120,15 +120,15 @@ public class CommandReader
         foreach (Component c in Engine.Components.Where(c => c.gameObject.activeInHierarchy))
         {
             GameObject go = c.gameObject;
-                if (c is Canvas canvas) output.WriteLine("canvas " + go.name + (canvas.enabled ? " on" : " off"));
-                else if (c is Text text) output.WriteLine("text " + go.name + ": " + text.text);
-                else if (c is Image image) output.WriteLine("image " + go.name + " fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
-                else if (c is RawImage raw) output.WriteLine("raw image " + go.name + ": " + (raw.texture ? raw.texture.name : "none") + (raw.enabled ? "" : " (hidden)"));
-                else if (c is Button button) output.WriteLine("button " + go.name + (button.interactable ? " interactable" : " locked"));
-                else if (c is AudioSource sound && sound.isPlaying) output.WriteLine("sound " + go.name + " playing");
-                else if (c is Animation anim && anim.isPlaying) output.WriteLine("animation " + go.name + ": " + anim.playingClip + " speed " + anim[anim.playingClip].speed.ToString(CultureInfo.InvariantCulture));
-                else if (c is Arrow) output.WriteLine("arrow heading " + c.transform.eulerAngles.y.ToString("0.#", CultureInfo.InvariantCulture));
-                else if (c is BTScale) output.WriteLine("size " + go.name + " " + ((RectTransform)c.transform).sizeDelta);
+            if (c is Canvas canvas) output.WriteLine("canvas " + go.name + (canvas.enabled ? " on" : " off"));
+            else if (c is Text text) output.WriteLine("text " + go.name + ": " + text.text);
+            else if (c is Image image) output.WriteLine("image " + go.name + " fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
+            else if (c is RawImage raw) output.WriteLine("raw image " + go.name + ": " + (raw.texture ? raw.texture.name : "none") + (raw.enabled ? "" : " (hidden)"));
+            else if (c is Button button) output.WriteLine("button " + go.name + (button.interactable ? " interactable" : " locked"));
+            else if (c is AudioSource sound && sound.isPlaying) output.WriteLine("sound " + go.name + " playing");
+            else if (c is Animation anim && anim.isPlaying) output.WriteLine("animation " + go.name + ": " + anim.playingClip + " speed " + anim[anim.playingClip].speed.ToString(CultureInfo.InvariantCulture));
+            else if (c is Arrow) output.WriteLine("arrow heading " + c.transform.eulerAngles.y.ToString("0.#", CultureInfo.InvariantCulture));
+            else if (c is BTScale) output.WriteLine("size " + go.name + " " + ((RectTransform)c.transform).sizeDelta);
         }
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player) output.WriteLine("player " + player.name + " at " + player.transform.position);

@@ -135,10 +135,10 @@ public class WorldTests
         Assert.InRange(ai.WheelColliders[0].steerAngle, 10, 50);
         play.Run("wait 20.5");
         Assert.Equal(start, ai.transform.position);
-        play.Run("AI_Car.BreakCar");
         ai.IsRunnable = false;
-        Engine.Invoke(ai, "BreakCar", null);
+        play.Run("AI_Car.BreakCar");
         Assert.Equal(90000, ai.WheelColliders[0].brakeTorque);
+        Assert.Equal(0, ai.WheelColliders[0].motorTorque);
     }
 
     [Theory]

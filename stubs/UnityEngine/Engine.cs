@@ -394,7 +394,6 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out int v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()
@@ -412,22 +411,15 @@ namespace UnityEngine
     /// <summary>A real HTTP GET, blocking, with a short time-out; it goes through the default proxy.</summary>
     public sealed class WWW
     {
-        public readonly string url;
         public string error { get; private set; }
-        public string text { get; private set; }
-        public bool isDone { get { return true; } }
 
         public WWW(string url)
         {
-            this.url = url;
             try
             {
                 using (var client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) })
                 using (System.Net.Http.HttpResponseMessage response = client.GetAsync(url).GetAwaiter().GetResult())
-                {
-                    text = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
                     if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
-                }
             }
             catch (Exception e)
             {
@@ -448,7 +440,6 @@ namespace UnityEngine.SceneManagement
     {
         internal string scene;
         public bool allowSceneActivation;
-        public bool isDone { get; internal set; }
     }
 
     /// <summary>The scene list is filled by the host: a name and the builder that makes its objects.</summary>
@@ -487,7 +478,6 @@ namespace UnityEngine.SceneManagement
             if (pending == null && pendingAsync != null && pendingAsync.allowSceneActivation)
             {
                 pending = pendingAsync.scene;
-                pendingAsync.isDone = true;
                 pendingAsync = null;
             }
             scene = pending;

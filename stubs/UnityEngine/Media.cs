@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public sealed class AnimationState
     {
-        public string name;
         public float speed = 1;
     }
 
@@ -25,7 +24,7 @@ namespace UnityEngine
         {
             get
             {
-                if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name };
+                if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState();
                 return s;
             }
         }

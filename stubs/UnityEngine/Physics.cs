@@ -72,7 +72,6 @@ namespace UnityEngine
     public struct WheelHit
     {
         public Collider collider;
-        public Vector3 point;
     }
 
     public sealed class WheelCollider : Collider
@@ -97,7 +96,6 @@ namespace UnityEngine
                 {
                     best = cp.y + e.y;
                     hit.collider = c;
-                    hit.point = new Vector3(p.x, best, p.z);
                 }
             }
             return hit.collider != null;
@@ -111,11 +109,7 @@ namespace UnityEngine
         public Transform transform { get { return collider.transform; } }
     }
 
-    public struct RaycastHit
-    {
-        public Collider collider;
-        public Vector3 point;
-    }
+    public struct RaycastHit { }
 
     internal static class Physics
     {

@@ -79,7 +79,7 @@ namespace UnityEngine
             if (typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
                 ((MonoBehaviour)target).StartCoroutine(method, arg);
             else
-                Call(target, m, m.GetParameters().Length == 1 ? new[] { Convert(arg, m.GetParameters()[0].ParameterType) } : null);
+                Call(target, m, Args(m, arg));
             return true;
         }
 
@@ -93,7 +93,14 @@ namespace UnityEngine
             return found;
         }
 
-        internal static object Convert(object value, Type type)
+        /// <summary>The argument list for a method that takes nothing or one value, converted to its type.</summary>
+        internal static object[] Args(MethodInfo m, object value)
+        {
+            ParameterInfo[] p = m.GetParameters();
+            return p.Length == 1 ? new[] { Convert(value, p[0].ParameterType) } : null;
+        }
+
+        static object Convert(object value, Type type)
         {
             if (value == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
             if (type.IsEnum) return Enum.ToObject(type, value);
@@ -324,7 +331,6 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float deltaTime { get { return frame * timeScale; } }
         internal static double timeAsDouble;
-        public static float time { get { return (float)timeAsDouble; } }
         public static int frameCount { get; private set; }
 
         internal static void Advance()

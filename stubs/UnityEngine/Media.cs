@@ -18,7 +18,6 @@ namespace UnityEngine
         /// <summary>The clip playing, or null.</summary>
         public string playingClip { get; private set; }
         public bool isPlaying { get { return playingClip != null; } }
-        public bool IsPlaying(string name) { return playingClip == name; }
 
         public AnimationState this[string name]
         {

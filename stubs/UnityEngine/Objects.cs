@@ -197,8 +197,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            object[] args = m.GetParameters().Length == 1 ? new object[] { Engine.Convert(value, m.GetParameters()[0].ParameterType) } : null;
-            return Engine.Run(this, methodName, (IEnumerator)m.Invoke(this, args));
+            return Engine.Run(this, methodName, (IEnumerator)m.Invoke(this, Engine.Args(m, value)));
         }
 
         public void StopCoroutine(string methodName)

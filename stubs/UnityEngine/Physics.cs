@@ -141,13 +141,14 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider> all = Colliders();
+            Rigidbody[] bodies = all.ConvertAll(c => c.attachedRigidbody).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             var entered = new List<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = bodies[i], rb = bodies[j];
                     if ((!ra && !rb) || ra == rb || !Overlap(a, b)) continue;
                     now.Add((a, b));
                     if (!touching.Contains((a, b))) entered.Add((a, b));

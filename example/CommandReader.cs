@@ -122,15 +122,31 @@ public class CommandReader
             GameObject go = c.gameObject;
             if (c is Canvas canvas) output.WriteLine("canvas " + go.name + (canvas.enabled ? " on" : " off"));
             else if (c is Text text) output.WriteLine("text " + go.name + ": " + text.text);
-            else if (c is Image image) output.WriteLine("image " + go.name + " fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
+            else if (c is Image image) output.WriteLine("image " + go.name + " fill " + Number(image.fillAmount));
             else if (c is RawImage raw) output.WriteLine("raw image " + go.name + ": " + (raw.texture ? raw.texture.name : "none") + (raw.enabled ? "" : " (hidden)"));
             else if (c is Button button) output.WriteLine("button " + go.name + (button.interactable ? " interactable" : " locked"));
             else if (c is AudioSource sound && sound.isPlaying) output.WriteLine("sound " + go.name + " playing");
             else if (c is Animation anim && anim.isPlaying) output.WriteLine("animation " + go.name + ": " + anim.playingClip + " speed " + anim[anim.playingClip].speed.ToString(CultureInfo.InvariantCulture));
             else if (c is Arrow) output.WriteLine("arrow heading " + c.transform.eulerAngles.y.ToString("0.#", CultureInfo.InvariantCulture));
             else if (c is BTScale) output.WriteLine("size " + go.name + " " + ((RectTransform)c.transform).sizeDelta);
+            else if (c is Camera camera) output.WriteLine("camera " + go.name + (camera.enabled ? " on" : " off"));
+            else if (c is RCC_Camera rcc) output.WriteLine("rcc camera " + go.name + ": " + rcc.cameraMode);
+            else if (c is RCC_CarControllerV3) Vehicle(go);
         }
+        output.WriteLine("listener volume " + Number(AudioListener.volume));
+        output.WriteLine("time scale " + Number(Time.timeScale));
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player) output.WriteLine("player " + player.name + " at " + player.transform.position);
     }
+
+    /// <summary>A vehicle's body (kinematic, constraints) and its first wheel (steer, motor, brake).</summary>
+    void Vehicle(GameObject go)
+    {
+        Rigidbody body = go.GetComponent<Rigidbody>();
+        WheelCollider wheel = go.GetComponentInChildren<WheelCollider>();
+        output.WriteLine("vehicle " + go.name + ": " + (body.isKinematic ? "kinematic" : "dynamic") + ", constraints " + body.constraints
+            + ", wheel steer " + Number(wheel.steerAngle) + " motor " + Number(wheel.motorTorque) + " brake " + Number(wheel.brakeTorque));
+    }
+
+    static string Number(float value) { return value.ToString("0.##", CultureInfo.InvariantCulture); }
 }

@@ -108,22 +108,8 @@ public static partial class Scenes
         acci.AddComponent<Acci_Check>();
         Child(aiCar.transform, "WheelMesh", new Vector3(-0.9f, -0.5f, 1.3f)).AddComponent<WheelAlignment>().correspondingCollider = aiWheels[0];
 
-        GameObject walkPath = Path("WalkPath", new Vector3(-40, -46.9f, 460), new Vector3(0, 0, 10), new Vector3(-10, 0, 10));
-        GameObject walker = Root("Pedestrian", new Vector3(-40, -46.9f, 450));
-        walker.tag = "Male";
-        walker.AddComponent<Rigidbody>();
-        CapsuleCollider capsule = walker.AddComponent<CapsuleCollider>();
-        capsule.radius = 0.3f;
-        capsule.height = 1.8f;
-        walker.AddComponent<Animation>();
-        CharacterWalking walking = walker.AddComponent<CharacterWalking>();
-        walking.pathGroup = walkPath.transform;
-        walking.distance = 1;
-        walking.Current_Mode = CharacterWalking.Character_Mode.Walk;
-        walking.Male = true;
-        GameObject front = Child(walker.transform, "Trigger", new Vector3(0, 0, 1.2f));
-        Box<BoxCollider>(front, 1, 1.8f, 1.2f, true);
-        front.AddComponent<TriggerAICharacter>();
+        GameObject walker = Pedestrian("Pedestrian", "Male", new Vector3(-40, -46.9f, 450), out GameObject walkPath);
+        GameObject walkerF = Pedestrian("Pedestrian2", "Female", new Vector3(-70, -46.9f, 380), out GameObject walkPathF);
         GameObject[] busPoints =
         {
             Root("Charac_Point", new Vector3(-42, -46.9f, 450)), Root("1P", new Vector3(-38, -46.9f, 450)),
@@ -152,8 +138,30 @@ public static partial class Scenes
         resetPoints.AddComponent<Resetpoints>();
 
         foreach (GameObject root in new[] { ground, hud, rccCamera, lift, deck, stopAnim, checkPoints, trucks[0], trucks[1], trucks[2], trucks[3],
-            arrow, city, aiPath, aiCar, walkPath, walker, busPoints[0], busPoints[1], busPoints[2], busPoints[3], parked, panel, resetPoints, main })
+            arrow, city, aiPath, aiCar, walkPath, walker, walkPathF, walkerF, busPoints[0], busPoints[1], busPoints[2], busPoints[3], parked, panel, resetPoints, main })
             root.SetActive(true);
+    }
+
+    /// <summary>A walking pedestrian (an inactive root, tagged Male or Female) on its own short path, with the Trigger in front of it.</summary>
+    static GameObject Pedestrian(string name, string tag, Vector3 position, out GameObject walkPath)
+    {
+        walkPath = Path(name + "Path", position + new Vector3(0, 0, 10), new Vector3(0, 0, 10), new Vector3(-10, 0, 10));
+        GameObject walker = Root(name, position);
+        walker.tag = tag;
+        walker.AddComponent<Rigidbody>();
+        CapsuleCollider capsule = walker.AddComponent<CapsuleCollider>();
+        capsule.radius = 0.3f;
+        capsule.height = 1.8f;
+        walker.AddComponent<Animation>();
+        CharacterWalking walking = walker.AddComponent<CharacterWalking>();
+        walking.pathGroup = walkPath.transform;
+        walking.distance = 1;
+        walking.Current_Mode = CharacterWalking.Character_Mode.Walk;
+        walking.Male = tag == "Male";
+        GameObject front = Child(walker.transform, "Trigger", new Vector3(0, 0, 1.2f));
+        Box<BoxCollider>(front, 1, 1.8f, 1.2f, true);
+        front.AddComponent<TriggerAICharacter>();
+        return walker;
     }
 
     /// <summary>A truck: body box, four wheels, gate animation, own camera, trailer, a deck with the

@@ -50,6 +50,7 @@ public class LevelTests
         Assert.False(Play.Get<AudioSource>("BackGroundSound").isPlaying);
         play.Run("wait 1.1");
         Assert.Equal("00:01", Play.Get<Text>("Timer").text);
+        Assert.Equal(1, Play.Area.carlife.fillAmount);
     }
 
     [Fact]
@@ -98,6 +99,7 @@ public class LevelTests
         Assert.Equal("Main_GateOpen", Play.Truck.GetComponentInChildren<Animation>().playingClip);
         Assert.True(Play.Truck.transform.Find("Item0").gameObject.activeSelf);
         Assert.Equal(frozen, Play.Truck.GetComponent<Rigidbody>().isKinematic);
+        Assert.Contains("vehicle " + Play.Truck.name + ": " + (frozen ? "kinematic" : "dynamic"), play.Show());
         Assert.Equal(Play.Truck, Play.Player);
 
         play.Run("wait 3");

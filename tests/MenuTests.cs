@@ -134,13 +134,14 @@ public class MenuTests
         Assert.False(Play.On("Free_Coin"));
         Assert.True(Play.On("NO_Internet"));
         Assert.DoesNotContain("rewarded", play.Take());
+        Assert.Equal(300, PlayerPrefs.GetInt("Total_Coin"));
         Assert.True(Play.Get<Button>("FreeButton").interactable);
     }
 
     [Theory]
     [InlineData("Splace")]
     [InlineData("ChooseMode")]
-    public void FreeCoinVideoWithConnectionAsksForTheVideoAndLocksTheButtonTenSeconds(string screen)
+    public void FreeCoinVideoWithConnectionGivesItsCoinsAndLocksTheButtonTenSeconds(string screen)
     {
         var play = new Play();
         if (screen == "ChooseMode") play.Run("Splace.play_click");
@@ -149,6 +150,8 @@ public class MenuTests
         Assert.False(Play.On("Free_Coin"));
         Assert.False(Play.On("NO_Internet"));
         Assert.Contains("Ad: rewarded video asked for", play.Take());
+        Assert.Equal(500, PlayerPrefs.GetInt("Total_Coin"));
+        Assert.Equal("500", Play.Get<Text>("CoinBox").text);
         Assert.False(Play.Get<Button>("FreeButton").interactable);
         play.Run("wait 9.5");
         Assert.False(Play.Get<Button>("FreeButton").interactable);

@@ -45,6 +45,14 @@ public sealed class Play
     }
 
     /// <summary>From the menu into a level, as a player does it.</summary>
+    /// <summary>What `show` prints now.</summary>
+    public string Show()
+    {
+        Take();
+        Run("show");
+        return Take();
+    }
+
     public static Play Level(int level, string mode = "Deluxe_Mode")
     {
         var play = new Play();

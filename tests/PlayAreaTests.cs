@@ -27,8 +27,7 @@ public class PlayAreaTests
     public void HitsCostLifeByModeAndPedestriansCry(int level, string mode, string mover, string target, float life, string sound)
     {
         var play = Play.Level(level, mode);
-        if (target == "Female") GameObject.Find("Pedestrian").tag = "Female";
-        play.Run("move " + mover + " " + (target == "Female" ? "Pedestrian" : target));
+        play.Run("move " + mover + " " + target);
         Assert.Equal(life, Life, 3);
         if (sound != null) Assert.True(Play.Get<AudioSource>(sound).isPlaying);
         Assert.False(Play.Get<Canvas>("GameOverC").enabled);
@@ -42,6 +41,9 @@ public class PlayAreaTests
         string time = Play.Get<Text>("Timer").text;
         play.Run("wait 2");
         Assert.Equal(time, Play.Get<Text>("Timer").text);
+        play.Run("Play_Area.first_health", "move Player Arrow", "move Player City");
+        Assert.Equal(0, Life);
+        Assert.True(Play.Get<Canvas>("GameOverC").enabled);
     }
 
     [Theory]
@@ -77,10 +79,11 @@ public class PlayAreaTests
         using (new Connection()) play.Run("Play_Area.full_health", "wait 0.1");
         Assert.Contains("Ad: rewarded video asked for", play.Take());
         Assert.False(Play.Get<Button>("GameOverWatch").interactable);
-        play.Run("Play_Area.Give_Health");
         Assert.Equal(1, Life);
         Assert.False(Play.Get<Canvas>("GameOverC").enabled);
+        string time = Play.Get<Text>("Timer").text;
         play.Run("wait 10");
+        Assert.NotEqual(time, Play.Get<Text>("Timer").text);
         Assert.True(Play.Get<Button>("GameOverWatch").interactable);
     }
 
@@ -117,7 +120,7 @@ public class PlayAreaTests
         using (new Connection()) play.Run("Play_Area.full_time", "wait 0.1");
         Assert.Contains("Ad: rewarded video asked for", play.Take());
         Assert.False(Play.Get<Button>("TimeWatch").interactable);
-        play.Run("Play_Area.Give_FullTime", "wait 1.1");
+        play.Run("wait 1");
         Assert.False(Play.Get<Canvas>("TimeUpC").enabled);
         Assert.True(Play.Truck.GetComponent<RCC_CarControllerV3>().engineRunning);
         Assert.Equal("00:01", Play.Get<Text>("TimerB").text);
@@ -140,11 +143,13 @@ public class PlayAreaTests
         Assert.True(Play.Get<Canvas>("PuaseC").enabled);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(0, AudioListener.volume);
+        Assert.Contains("listener volume 0\ntime scale 0\n", play.Show());
         Assert.Equal("00:00", Play.Get<Text>("Timer").text);
         play.Run("Play_Area.Resume_Click", "wait 1.1");
         Assert.False(Play.Get<Canvas>("PuaseC").enabled);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, AudioListener.volume);
+        Assert.Contains("listener volume 1\ntime scale 1\n", play.Show());
         Assert.Equal("00:01", Play.Get<Text>("Timer").text);
     }
 
@@ -172,6 +177,7 @@ public class PlayAreaTests
         {
             play.Run("Play_Area.Cam_Click");
             Assert.Equal(mode, cam.cameraMode);
+            Assert.Contains("rcc camera RCCCamera: " + mode, play.Show());
         }
     }
 
@@ -194,6 +200,7 @@ public class PlayAreaTests
         for (int i = 0; i < 6; i++)
             Assert.Equal((i == image ? "GreenAngleSpr[" : "BlackAngleSpr[") + i + "]", follow.AngleImage[i].texture.name);
         Assert.Equal(truckCamera, own.enabled);
+        Assert.Contains("camera TruckCam " + (truckCamera ? "on" : "off"), play.Show());
         Assert.Equal(distance, follow.distance);
         Assert.Equal(height, follow.height);
         Vector3 gap = follow.transform.position - Play.Truck.transform.position;

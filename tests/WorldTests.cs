@@ -133,6 +133,7 @@ public class WorldTests
         Assert.Equal(1, ai.curentObj);
         play.Run("move AI_Car Resetpoints");
         Assert.InRange(ai.WheelColliders[0].steerAngle, 10, 50);
+        Assert.Matches("vehicle AI_Car: dynamic, constraints None, wheel steer [1-4][0-9][.0-9]* motor 20 brake 0\n", play.Show());
         play.Run("wait 20.5");
         Assert.Equal(start, ai.transform.position);
         ai.IsRunnable = false;
@@ -152,6 +153,7 @@ public class WorldTests
         play.Run("move " + mover + " Acci_Check");
         Assert.False(ai.IsRunnable);
         Assert.Equal(90000, ai.WheelColliders[0].brakeTorque);
+        Assert.Contains("vehicle AI_Car: dynamic, constraints None, wheel steer 0 motor 0 brake 90000", play.Show());
         play.Run("move " + mover + " City");
         Assert.Equal(mover != "trailer", ai.IsRunnable);
     }

@@ -299,7 +299,7 @@ namespace UnityEngine
             bool engineType = from.GetType().Assembly == typeof(Engine).Assembly;
             for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (engineType || f.IsPublic || f.IsDefined(typeof(SerializeField)))
+                    if (engineType || f.IsPublic)
                         f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
@@ -321,9 +321,6 @@ namespace UnityEngine
             return value;
         }
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
 
     public static class Time
     {
@@ -400,7 +397,6 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out int v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value; }
-        public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()
         {

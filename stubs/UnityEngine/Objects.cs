@@ -100,6 +100,12 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
 
+        /// <summary>Calls the method of that name on each component of this object that has one (private ones too).</summary>
+        public void SendMessage(string methodName)
+        {
+            foreach (Component c in components.ToArray()) Engine.Send(c, methodName, null);
+        }
+
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.objects)

@@ -13,7 +13,14 @@ namespace UnityEngine.UI
 
     public sealed class Image : Behaviour
     {
-        public float fillAmount = 1;
+        float fill = 1;
+
+        /// <summary>Clamped to 0..1.</summary>
+        public float fillAmount
+        {
+            get { return fill; }
+            set { fill = Mathf.Clamp01(value); }
+        }
     }
 
     public sealed class RawImage : Behaviour

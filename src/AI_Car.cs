@@ -63,7 +63,7 @@ public class AI_Car : MonoBehaviour
         path = new List<Transform>();
         foreach (var item in Path)
         {
-            if (item != this.transform)
+            if (item != pathGroup)
             {
                 path.Add(item);
             }

@@ -110,7 +110,7 @@ public class Acci_Check : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        if (other.gameObject.tag == "AI_Car" || other.gameObject.tag == "Player" || other.gameObject.tag == "Male" || other.gameObject.tag == "Female" || other.gameObject.tag == "Gate")
+        if (other.gameObject.tag == "AI_Car" || other.gameObject.tag == "Player" || other.gameObject.tag == "trailer" || other.gameObject.tag == "Male" || other.gameObject.tag == "Female" || other.gameObject.tag == "Gate")
         {
             if (PC.gameObject.activeSelf == true)
             {

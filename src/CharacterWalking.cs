@@ -186,7 +186,7 @@ public class CharacterWalking : MonoBehaviour {
 		Transform[] Path = pathGroup.GetComponentsInChildren<Transform> ();
 		path = new List<Transform>();
 		foreach (Transform pathway in Path) {
-			if(pathway != this.transform)
+			if(pathway != pathGroup)
 			{
 				path.Add(pathway);
 			}
@@ -262,7 +262,7 @@ public class CharacterWalking : MonoBehaviour {
 		StartCoroutine("AccidentCheck");
 		Walk = true;
 		Reset = true;
-		if(Briefcase)
+		if(Briefcase && Briefcase.activeSelf)
 		{
 			Briefcase.GetComponent<Animation>().Play ();
 			GetComponent<Animation>().CrossFade ("Briefcase");
@@ -349,7 +349,7 @@ public class CharacterWalking : MonoBehaviour {
 
 	public void TriggerEnter()
 	{
-		if (Reset)
+		if (Reset && Walk)
 		{
 			Walk = false;
 			WalkStop = true;

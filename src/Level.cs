@@ -674,7 +674,8 @@ public class Level : MonoBehaviour {
 
 	public void Active_Bike(){
 
-		PlayAreaTruck.enabled = true;
+		PlayAreaTruck.enabled = false;
+		PlayAreaBike.enabled = true;
 		GetComponent<BRAVELINSmoothCamera> ().UserTruck [PlayerPrefs.GetInt("MyTruck")].tag = "Untagged";
 		Bikelist [totalbike - 1].GetComponent<Rigidbody>().isKinematic=false;
 		Bikelist [totalbike - 1].tag = "Player";

@@ -108,6 +108,7 @@ public class LevelTests
         Assert.False(bike.GetComponent<Rigidbody>().isKinematic);
         Assert.True(bike.GetComponent<RCC_CarControllerV3>().enabled);
         Assert.True(bike.GetComponent<RCC_CarControllerV3>().engineRunning);
+        Assert.Contains("canvas PlayAreaTruck off\ncanvas PlayAreaBike on\n", play.Show());
         Assert.Equal(bike.transform, Play.Lvl.Rcc_Cam.playerCar);
         Assert.False(Play.Truck.transform.Find("Slope").gameObject.activeSelf);
         play.Run("wait 0.2");

@@ -130,6 +130,8 @@ public class WorldTests
         ai.GetComponent<Rigidbody>().velocity = Vector3.zero;
 
         play.Run("move AI_Car AIPath");
+        Assert.Equal(0, ai.curentObj);
+        play.Run("move AI_Car Point0");
         Assert.Equal(1, ai.curentObj);
         play.Run("move AI_Car Resetpoints");
         Assert.InRange(ai.WheelColliders[0].steerAngle, 10, 50);
@@ -155,7 +157,8 @@ public class WorldTests
         Assert.Equal(90000, ai.WheelColliders[0].brakeTorque);
         Assert.Contains("vehicle AI_Car: dynamic, constraints None, wheel steer 0 motor 0 brake 90000", play.Show());
         play.Run("move " + mover + " City");
-        Assert.Equal(mover != "trailer", ai.IsRunnable);
+        Assert.True(ai.IsRunnable);
+        Assert.Contains("vehicle AI_Car: dynamic, constraints None, wheel steer 0 motor 20 brake 0", play.Show());
     }
 
     [Fact]
@@ -176,6 +179,8 @@ public class WorldTests
         Assert.Equal("Character_Male", walker.tag);
         Assert.Equal(450, walker.transform.position.z, 3);
         Assert.True(walker.GetComponent<CapsuleCollider>().enabled);
+        play.Run("move Pedestrian PedestrianPath");
+        Assert.Equal(0, walker.curentObj);
     }
 
     [Fact]
@@ -191,7 +196,7 @@ public class WorldTests
         play.Run("CharacterWalking.CheckMode 3");
         Assert.Equal("Run", walker.GetComponent<Animation>().playingClip);
         Assert.Equal(3, walker.speed);
-        play.Run("CharacterWalking.CheckMode 0");
+        play.Run("CharacterWalking.CheckMode 0", "move AI_Car Trigger", "move AI_Car City");
         Assert.False(walker.Walk);
         Assert.Equal("Idle", walker.GetComponent<Animation>().playingClip);
     }

@@ -270,7 +270,7 @@ public class BRAVELINSmoothCamera : MonoBehaviour {
 		
 
 		if (target) {
-			if (target.InverseTransformDirection (target.GetComponent<Rigidbody> ().velocity).z < (float)-0.5)
+			if (target.InverseTransformDirection (target.GetComponent<Rigidbody> ().velocity).z < -0.5f)
 				rotationVector.y = target.eulerAngles.y + 180;
 			else
 				rotationVector.y = target.eulerAngles.y;

@@ -66,9 +66,9 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike11 = (GameObject)Instantiate(Bike_Obj[1], new Vector3(166.88f, -47.404f, -229.67f), Quaternion.Euler(0, 30.42f, 0));
-			GameObject Bike12= (GameObject)Instantiate(Bike_Obj[0], new Vector3(161.48f, -47.404f, -231.17f), Quaternion.Euler(0, 30.42f, 0));
-			GameObject Bike13 = (GameObject)Instantiate(Bike_Obj[2], new Vector3(164.16f, -47.404f, -230.21f), Quaternion.Euler(0, 30.42f, 0));
+			GameObject Bike11 = Instantiate(Bike_Obj[1], new Vector3(166.88f, -47.404f, -229.67f), Quaternion.Euler(0, 30.42f, 0));
+			GameObject Bike12= Instantiate(Bike_Obj[0], new Vector3(161.48f, -47.404f, -231.17f), Quaternion.Euler(0, 30.42f, 0));
+			GameObject Bike13 = Instantiate(Bike_Obj[2], new Vector3(164.16f, -47.404f, -230.21f), Quaternion.Euler(0, 30.42f, 0));
 			Bikelist.Add(Bike11);
 			Bikelist.Add(Bike12);
 			Bikelist.Add(Bike13);
@@ -89,9 +89,9 @@ public class Level : MonoBehaviour {
 		
 
 
-			GameObject Bike21= (GameObject)Instantiate(Bike_Obj[0], new Vector3(154.78f, -47.422f, -100.87f), Quaternion.Euler(0, 0,0));
-			GameObject Bike22= (GameObject)Instantiate(Bike_Obj[1], new Vector3(151.72f, -47.422f, -101.05f), Quaternion.Euler(0, 0, 0));
-			GameObject Bike23= (GameObject)Instantiate(Bike_Obj[3], new Vector3(148.73f, -47.422f, -101.05f), Quaternion.Euler(0, 0, 0));
+			GameObject Bike21= Instantiate(Bike_Obj[0], new Vector3(154.78f, -47.422f, -100.87f), Quaternion.Euler(0, 0,0));
+			GameObject Bike22= Instantiate(Bike_Obj[1], new Vector3(151.72f, -47.422f, -101.05f), Quaternion.Euler(0, 0, 0));
+			GameObject Bike23= Instantiate(Bike_Obj[3], new Vector3(148.73f, -47.422f, -101.05f), Quaternion.Euler(0, 0, 0));
 			Bikelist.Add(Bike21);
 			Bikelist.Add(Bike22);
 			Bikelist.Add(Bike23);
@@ -112,16 +112,16 @@ public class Level : MonoBehaviour {
 		
 
 
-			GameObject Bike31= (GameObject)Instantiate(Bike_Obj[1], new Vector3(265.3f, -47.29f, 72.49f), Quaternion.Euler(0, 180,0));
-			GameObject Bike32 = (GameObject)Instantiate(Bike_Obj[0], new Vector3(287.94f, -47.29f, 72.49f), Quaternion.Euler(0, 180,0));
-			GameObject Bike33 = (GameObject)Instantiate(Bike_Obj[2], new Vector3(239.5f, -47.29f, 72.49f), Quaternion.Euler(0, 180, 0));
+			GameObject Bike31= Instantiate(Bike_Obj[1], new Vector3(265.3f, -47.29f, 72.49f), Quaternion.Euler(0, 180,0));
+			GameObject Bike32 = Instantiate(Bike_Obj[0], new Vector3(287.94f, -47.29f, 72.49f), Quaternion.Euler(0, 180,0));
+			GameObject Bike33 = Instantiate(Bike_Obj[2], new Vector3(239.5f, -47.29f, 72.49f), Quaternion.Euler(0, 180, 0));
 			totalbike = 3;
 			Bikelist.Add(Bike31);
 			Bikelist.Add(Bike32);
 			Bikelist.Add(Bike33);
 
-			GameObject Arrw35=(GameObject)Instantiate(Arrow_Obj[0], new Vector3(261.29f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
-			GameObject Arrw36=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(269.52f, -40.62f, -103.99f), Quaternion.Euler(0, -68.71f, -90));
+			GameObject Arrw35=Instantiate(Arrow_Obj[0], new Vector3(261.29f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
+			GameObject Arrw36=Instantiate(Arrow_Obj[1], new Vector3(269.52f, -40.62f, -103.99f), Quaternion.Euler(0, -68.71f, -90));
 
 			break;
 		case 4:
@@ -138,9 +138,9 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike41= (GameObject)Instantiate(Bike_Obj[4], new Vector3(-399.3f, -47.422f, -219.95f), Quaternion.Euler(0,50.75f,0));
-			GameObject Bike42= (GameObject)Instantiate(Bike_Obj[0], new Vector3(-396.14f, -47.422f, -219.95f), Quaternion.Euler(0,50.75f,0));
-			GameObject Bike43= (GameObject)Instantiate(Bike_Obj[2], new Vector3(-393.67f, -47.422f, -219.95f), Quaternion.Euler(0,50.75f,0));
+			GameObject Bike41= Instantiate(Bike_Obj[4], new Vector3(-399.3f, -47.422f, -219.95f), Quaternion.Euler(0,50.75f,0));
+			GameObject Bike42= Instantiate(Bike_Obj[0], new Vector3(-396.14f, -47.422f, -219.95f), Quaternion.Euler(0,50.75f,0));
+			GameObject Bike43= Instantiate(Bike_Obj[2], new Vector3(-393.67f, -47.422f, -219.95f), Quaternion.Euler(0,50.75f,0));
 			Bikelist.Add(Bike41);
 			Bikelist.Add(Bike42);
 			Bikelist.Add(Bike43);
@@ -160,9 +160,9 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike51=(GameObject)Instantiate(Bike_Obj[2], new Vector3(-180.73f, -47.422f, -278.97f), Quaternion.Euler(0, 41.08f,0) );
-			GameObject Bike52=(GameObject)Instantiate(Bike_Obj[3], new Vector3(-184f, -47.404f, -276.53f), Quaternion.Euler(0, 41.08f,0) );
-			GameObject Bike53=(GameObject)Instantiate(Bike_Obj[0], new Vector3(-182.21f, -47.471f, -277.59f), Quaternion.Euler(0, 41.08f,0) );
+			GameObject Bike51=Instantiate(Bike_Obj[2], new Vector3(-180.73f, -47.422f, -278.97f), Quaternion.Euler(0, 41.08f,0) );
+			GameObject Bike52=Instantiate(Bike_Obj[3], new Vector3(-184f, -47.404f, -276.53f), Quaternion.Euler(0, 41.08f,0) );
+			GameObject Bike53=Instantiate(Bike_Obj[0], new Vector3(-182.21f, -47.471f, -277.59f), Quaternion.Euler(0, 41.08f,0) );
 			Bikelist.Add(Bike51);
 			Bikelist.Add(Bike52);
 			Bikelist.Add(Bike53);
@@ -182,9 +182,9 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike61=(GameObject)Instantiate(Bike_Obj[4], new Vector3(-17.85f, -47.28f, -28.17f), Quaternion.Euler(0, 150.5f, 0) );
-			GameObject Bike62=(GameObject)Instantiate(Bike_Obj[1], new Vector3(-20.9f, -47.28f, -28.17f), Quaternion.Euler(0, 150.5f, 0) );
-			GameObject Bike63=(GameObject)Instantiate(Bike_Obj[2], new Vector3(-23.16f, -47.28f, -28.17f), Quaternion.Euler(0, 150.5f, 0) );
+			GameObject Bike61=Instantiate(Bike_Obj[4], new Vector3(-17.85f, -47.28f, -28.17f), Quaternion.Euler(0, 150.5f, 0) );
+			GameObject Bike62=Instantiate(Bike_Obj[1], new Vector3(-20.9f, -47.28f, -28.17f), Quaternion.Euler(0, 150.5f, 0) );
+			GameObject Bike63=Instantiate(Bike_Obj[2], new Vector3(-23.16f, -47.28f, -28.17f), Quaternion.Euler(0, 150.5f, 0) );
 			Bikelist.Add(Bike61);
 			Bikelist.Add(Bike62);
 			Bikelist.Add(Bike63);
@@ -203,9 +203,9 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike71=(GameObject)Instantiate(Bike_Obj[4], new Vector3(-347.69f, -47.422f, -278.83f), Quaternion.Euler(0, 83.76f,0) );
-			GameObject Bike72=(GameObject)Instantiate(Bike_Obj[1], new Vector3(-349.32f, -47.422f, -282.27f), Quaternion.Euler(0, 83.76f,0) );
-			GameObject Bike73=(GameObject)Instantiate(Bike_Obj[0], new Vector3(-345.2f, -47.422f, -280.65f), Quaternion.Euler(0, 83.76f,0) );
+			GameObject Bike71=Instantiate(Bike_Obj[4], new Vector3(-347.69f, -47.422f, -278.83f), Quaternion.Euler(0, 83.76f,0) );
+			GameObject Bike72=Instantiate(Bike_Obj[1], new Vector3(-349.32f, -47.422f, -282.27f), Quaternion.Euler(0, 83.76f,0) );
+			GameObject Bike73=Instantiate(Bike_Obj[0], new Vector3(-345.2f, -47.422f, -280.65f), Quaternion.Euler(0, 83.76f,0) );
 			Bikelist.Add(Bike71);
 			Bikelist.Add(Bike72);
 			Bikelist.Add(Bike73);
@@ -224,17 +224,17 @@ public class Level : MonoBehaviour {
 
 
 		
-			GameObject Bike81=(GameObject)Instantiate(Bike_Obj[0], new Vector3(334.82f, -47.23f, 21.09f), Quaternion.Euler(0, -90,0) );
-			GameObject Bike83=(GameObject)Instantiate(Bike_Obj[2], new Vector3(313.58f, -47.23f, 71.98f), Quaternion.Euler(0, 180,0) );
-			GameObject Bike85=(GameObject)Instantiate(Bike_Obj[4], new Vector3(304.84f, -47.23f, 71.98f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike81=Instantiate(Bike_Obj[0], new Vector3(334.82f, -47.23f, 21.09f), Quaternion.Euler(0, -90,0) );
+			GameObject Bike83=Instantiate(Bike_Obj[2], new Vector3(313.58f, -47.23f, 71.98f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike85=Instantiate(Bike_Obj[4], new Vector3(304.84f, -47.23f, 71.98f), Quaternion.Euler(0, 180,0) );
 			totalbike = 3;
 			Bikelist.Add(Bike81);
 			Bikelist.Add(Bike83);
 			Bikelist.Add(Bike85);
 
-			GameObject Arrw81=(GameObject)Instantiate(Arrow_Obj[0], new Vector3(323.8f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
-			GameObject Arrw82=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(302.29f, -40.62f, -34.22f), Quaternion.Euler(0, 90, 90));
-			GameObject Arrw81_1=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(263.2f, -40.62f, -34.22f), Quaternion.Euler(0, 90, 90));
+			GameObject Arrw81=Instantiate(Arrow_Obj[0], new Vector3(323.8f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
+			GameObject Arrw82=Instantiate(Arrow_Obj[1], new Vector3(302.29f, -40.62f, -34.22f), Quaternion.Euler(0, 90, 90));
+			GameObject Arrw81_1=Instantiate(Arrow_Obj[1], new Vector3(263.2f, -40.62f, -34.22f), Quaternion.Euler(0, 90, 90));
 
 
 			break;
@@ -251,9 +251,9 @@ public class Level : MonoBehaviour {
 
 
 	
-			GameObject Bike91=(GameObject)Instantiate(Bike_Obj[3], new Vector3(49.34f, -47.422f, -187.03f), Quaternion.Euler(0, -108.62f,0) );
-			GameObject Bike92=(GameObject)Instantiate(Bike_Obj[0], new Vector3(47.71f, -47.422f, -195.47f), Quaternion.Euler(0, -108.62f,0) );
-			GameObject Bike93=(GameObject)Instantiate(Bike_Obj[2], new Vector3(48.77f, -47.422f, -190.67f), Quaternion.Euler(0, -108.62f,0) );
+			GameObject Bike91=Instantiate(Bike_Obj[3], new Vector3(49.34f, -47.422f, -187.03f), Quaternion.Euler(0, -108.62f,0) );
+			GameObject Bike92=Instantiate(Bike_Obj[0], new Vector3(47.71f, -47.422f, -195.47f), Quaternion.Euler(0, -108.62f,0) );
+			GameObject Bike93=Instantiate(Bike_Obj[2], new Vector3(48.77f, -47.422f, -190.67f), Quaternion.Euler(0, -108.62f,0) );
 			Bikelist.Add(Bike91);
 			Bikelist.Add(Bike92);
 			Bikelist.Add(Bike93);
@@ -272,9 +272,9 @@ public class Level : MonoBehaviour {
 
 
 		
-			GameObject Bike101=(GameObject)Instantiate(Bike_Obj[0], new Vector3(-26.1f, -47.28f, -149.03f), Quaternion.Euler(0, -26.1f,0) );
-			GameObject Bike102=(GameObject)Instantiate(Bike_Obj[2], new Vector3(-22.46f, -47.28f, -149.03f), Quaternion.Euler(0, -26.1f,0) );
-			GameObject Bike103=(GameObject)Instantiate(Bike_Obj[4], new Vector3(-29.27f, -47.28f, -149.03f), Quaternion.Euler(0, -26.1f,0) );
+			GameObject Bike101=Instantiate(Bike_Obj[0], new Vector3(-26.1f, -47.28f, -149.03f), Quaternion.Euler(0, -26.1f,0) );
+			GameObject Bike102=Instantiate(Bike_Obj[2], new Vector3(-22.46f, -47.28f, -149.03f), Quaternion.Euler(0, -26.1f,0) );
+			GameObject Bike103=Instantiate(Bike_Obj[4], new Vector3(-29.27f, -47.28f, -149.03f), Quaternion.Euler(0, -26.1f,0) );
 			Bikelist.Add(Bike101);
 			Bikelist.Add(Bike102);
 			Bikelist.Add(Bike103);
@@ -293,9 +293,9 @@ public class Level : MonoBehaviour {
 
 
 		
-			GameObject Bike111=(GameObject)Instantiate(Bike_Obj[3], new Vector3(172.6f, -47.422f, -231.63f), Quaternion.Euler(0, 0,0) );
-			GameObject Bike112=(GameObject)Instantiate(Bike_Obj[1], new Vector3(165.71f, -47.422f, -231.73f), Quaternion.Euler(0, 0,0) );
-			GameObject Bike113=(GameObject)Instantiate(Bike_Obj[2], new Vector3(169.21f, -47.422f, -231.71f), Quaternion.Euler(0, 0,0) );
+			GameObject Bike111=Instantiate(Bike_Obj[3], new Vector3(172.6f, -47.422f, -231.63f), Quaternion.Euler(0, 0,0) );
+			GameObject Bike112=Instantiate(Bike_Obj[1], new Vector3(165.71f, -47.422f, -231.73f), Quaternion.Euler(0, 0,0) );
+			GameObject Bike113=Instantiate(Bike_Obj[2], new Vector3(169.21f, -47.422f, -231.71f), Quaternion.Euler(0, 0,0) );
 			Bikelist.Add(Bike111);
 			Bikelist.Add(Bike112);
 			Bikelist.Add(Bike113);
@@ -315,9 +315,9 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike121=(GameObject)Instantiate(Bike_Obj[0], new Vector3(-184.03f, -47.36f, -287.33f), Quaternion.Euler(0, -90,0) );
-			GameObject Bike122=(GameObject)Instantiate(Bike_Obj[2], new Vector3(-183.68f, -47.36f, -290.77f), Quaternion.Euler(0, -90,0) );
-			GameObject Bike123=(GameObject)Instantiate(Bike_Obj[4], new Vector3(-184.68f, -47.36f, -283.53f), Quaternion.Euler(0, -90,0) );
+			GameObject Bike121=Instantiate(Bike_Obj[0], new Vector3(-184.03f, -47.36f, -287.33f), Quaternion.Euler(0, -90,0) );
+			GameObject Bike122=Instantiate(Bike_Obj[2], new Vector3(-183.68f, -47.36f, -290.77f), Quaternion.Euler(0, -90,0) );
+			GameObject Bike123=Instantiate(Bike_Obj[4], new Vector3(-184.68f, -47.36f, -283.53f), Quaternion.Euler(0, -90,0) );
 			Bikelist.Add(Bike121);
 			Bikelist.Add(Bike122);
 			Bikelist.Add(Bike123);
@@ -336,21 +336,21 @@ public class Level : MonoBehaviour {
 
 
 		
-			GameObject Bike131=(GameObject)Instantiate(Bike_Obj[3], new Vector3(241.12f, -47.23f, -41.48f), Quaternion.Euler(0, 0,0) );
-			GameObject Bike132=(GameObject)Instantiate(Bike_Obj[0], new Vector3(234.67f, -47.23f, -6.18f), Quaternion.Euler(0, 90,0) );
-			GameObject Bike133=(GameObject)Instantiate(Bike_Obj[2], new Vector3(271.98f, -47.23f, -1.8f), Quaternion.Euler(0, -90,0) );
+			GameObject Bike131=Instantiate(Bike_Obj[3], new Vector3(241.12f, -47.23f, -41.48f), Quaternion.Euler(0, 0,0) );
+			GameObject Bike132=Instantiate(Bike_Obj[0], new Vector3(234.67f, -47.23f, -6.18f), Quaternion.Euler(0, 90,0) );
+			GameObject Bike133=Instantiate(Bike_Obj[2], new Vector3(271.98f, -47.23f, -1.8f), Quaternion.Euler(0, -90,0) );
 			Bikelist.Add(Bike131);
 			Bikelist.Add(Bike132);
 			Bikelist.Add(Bike133);
 			totalbike = 3;
 
-			GameObject Arrw131=(GameObject)Instantiate(Arrow_Obj[0], new Vector3(248.9f, -40.6f, -72.50f), Quaternion.Euler(180, 27.44f, -90));
+			GameObject Arrw131=Instantiate(Arrow_Obj[0], new Vector3(248.9f, -40.6f, -72.50f), Quaternion.Euler(180, 27.44f, -90));
 
-			GameObject Arrw132=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(244.74f, -40.6f, -31.2f), Quaternion.Euler(180, 0, -90));
-			GameObject Arrw133=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(250.3f, -40.6f, 56.04f), Quaternion.Euler(180, 90, -90));
-			GameObject Arrw134=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(288.5f, -40.6f, 59.1f), Quaternion.Euler(180, 90, -90));
-			GameObject Arrw135=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(323.8f, -38.8f, 48.2f), Quaternion.Euler(0, 0, 90));
-			GameObject Arrw136=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(311.2f, -40.6f, -31.84f), Quaternion.Euler(0, -90, -90));
+			GameObject Arrw132=Instantiate(Arrow_Obj[1], new Vector3(244.74f, -40.6f, -31.2f), Quaternion.Euler(180, 0, -90));
+			GameObject Arrw133=Instantiate(Arrow_Obj[1], new Vector3(250.3f, -40.6f, 56.04f), Quaternion.Euler(180, 90, -90));
+			GameObject Arrw134=Instantiate(Arrow_Obj[1], new Vector3(288.5f, -40.6f, 59.1f), Quaternion.Euler(180, 90, -90));
+			GameObject Arrw135=Instantiate(Arrow_Obj[1], new Vector3(323.8f, -38.8f, 48.2f), Quaternion.Euler(0, 0, 90));
+			GameObject Arrw136=Instantiate(Arrow_Obj[1], new Vector3(311.2f, -40.6f, -31.84f), Quaternion.Euler(0, -90, -90));
 			break;
 		case 14:
 
@@ -367,9 +367,9 @@ public class Level : MonoBehaviour {
 
 
 		
-			GameObject Bike141=(GameObject)Instantiate(Bike_Obj[4], new Vector3(-182.68f, -47.422f, -287.33f), Quaternion.Euler(0, -90,0) );
-			GameObject Bike142=(GameObject)Instantiate(Bike_Obj[0], new Vector3(-182.68f, -47.422f, -290.54f), Quaternion.Euler(0, -90,0) );
-			GameObject Bike143=(GameObject)Instantiate(Bike_Obj[2], new Vector3(-182.68f, -47.422f, -283.66f), Quaternion.Euler(0, -90,0) );
+			GameObject Bike141=Instantiate(Bike_Obj[4], new Vector3(-182.68f, -47.422f, -287.33f), Quaternion.Euler(0, -90,0) );
+			GameObject Bike142=Instantiate(Bike_Obj[0], new Vector3(-182.68f, -47.422f, -290.54f), Quaternion.Euler(0, -90,0) );
+			GameObject Bike143=Instantiate(Bike_Obj[2], new Vector3(-182.68f, -47.422f, -283.66f), Quaternion.Euler(0, -90,0) );
 			Bikelist.Add(Bike141);
 			Bikelist.Add(Bike142);
 			Bikelist.Add(Bike143);
@@ -390,9 +390,9 @@ public class Level : MonoBehaviour {
 
 
 		
-			GameObject Bike151=(GameObject)Instantiate(Bike_Obj[0], new Vector3(-180.73f, -47.422f, -278.97f), Quaternion.Euler(0, 41.08f,0) );
-			GameObject Bike152= (GameObject)Instantiate(Bike_Obj[4], new Vector3(-184f, -47.404f, -276.53f), Quaternion.Euler(0, 41.08f,0) );
-			GameObject Bike153=(GameObject)Instantiate(Bike_Obj[1], new Vector3(-182.21f, -47.471f, -277.59f), Quaternion.Euler(0, 41.08f,0) );
+			GameObject Bike151=Instantiate(Bike_Obj[0], new Vector3(-180.73f, -47.422f, -278.97f), Quaternion.Euler(0, 41.08f,0) );
+			GameObject Bike152= Instantiate(Bike_Obj[4], new Vector3(-184f, -47.404f, -276.53f), Quaternion.Euler(0, 41.08f,0) );
+			GameObject Bike153=Instantiate(Bike_Obj[1], new Vector3(-182.21f, -47.471f, -277.59f), Quaternion.Euler(0, 41.08f,0) );
 			Bikelist.Add(Bike151);
 			Bikelist.Add(Bike152);
 			Bikelist.Add(Bike153);
@@ -413,9 +413,9 @@ public class Level : MonoBehaviour {
 
 
 		
-			GameObject Bike161=(GameObject)Instantiate(Bike_Obj[4], new Vector3(-398.3f, -47.422f, -219.95f), Quaternion.Euler(0, 50.75f,0) );
-			GameObject Bike162=(GameObject)Instantiate(Bike_Obj[2], new Vector3(-396.38f, -47.422f, -222.3f), Quaternion.Euler(0, 50.75f,0) );
-			GameObject Bike163=(GameObject)Instantiate(Bike_Obj[3], new Vector3(-400.43f, -47.422f, -217.34f), Quaternion.Euler(0, 50.75f,0) );
+			GameObject Bike161=Instantiate(Bike_Obj[4], new Vector3(-398.3f, -47.422f, -219.95f), Quaternion.Euler(0, 50.75f,0) );
+			GameObject Bike162=Instantiate(Bike_Obj[2], new Vector3(-396.38f, -47.422f, -222.3f), Quaternion.Euler(0, 50.75f,0) );
+			GameObject Bike163=Instantiate(Bike_Obj[3], new Vector3(-400.43f, -47.422f, -217.34f), Quaternion.Euler(0, 50.75f,0) );
 			Bikelist.Add(Bike161);
 			Bikelist.Add(Bike162);
 			Bikelist.Add(Bike163);
@@ -436,9 +436,9 @@ public class Level : MonoBehaviour {
 
 
 		
-			GameObject Bike171=(GameObject)Instantiate(Bike_Obj[1], new Vector3(-357.15f, -47.422f, -75.59f), Quaternion.Euler(0, 106.3f,0) );
-			GameObject Bike172=(GameObject)Instantiate(Bike_Obj[3], new Vector3(-362.96f, -47.303f, -80.37f), Quaternion.Euler(0, 106.3f,0) );
-			GameObject Bike173=(GameObject)Instantiate(Bike_Obj[0], new Vector3(-360.4f, -47.422f, -77.5f), Quaternion.Euler(0, 106.3f,0) );
+			GameObject Bike171=Instantiate(Bike_Obj[1], new Vector3(-357.15f, -47.422f, -75.59f), Quaternion.Euler(0, 106.3f,0) );
+			GameObject Bike172=Instantiate(Bike_Obj[3], new Vector3(-362.96f, -47.303f, -80.37f), Quaternion.Euler(0, 106.3f,0) );
+			GameObject Bike173=Instantiate(Bike_Obj[0], new Vector3(-360.4f, -47.422f, -77.5f), Quaternion.Euler(0, 106.3f,0) );
 			Bikelist.Add(Bike171);
 			Bikelist.Add(Bike172);
 			Bikelist.Add(Bike173);
@@ -459,20 +459,20 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike181=(GameObject)Instantiate(Bike_Obj[0], new Vector3(254.63f, -47.23f, 72.54f), Quaternion.Euler(0, 180,0) );
-			GameObject Bike182=(GameObject)Instantiate(Bike_Obj[2], new Vector3(247.17f, -47.23f, 72.54f), Quaternion.Euler(0, 180,0) );
-			GameObject Bike183=(GameObject)Instantiate(Bike_Obj[4], new Vector3(271.98f, -47.23f, 34.53f), Quaternion.Euler(0, -90,0) );
+			GameObject Bike181=Instantiate(Bike_Obj[0], new Vector3(254.63f, -47.23f, 72.54f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike182=Instantiate(Bike_Obj[2], new Vector3(247.17f, -47.23f, 72.54f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike183=Instantiate(Bike_Obj[4], new Vector3(271.98f, -47.23f, 34.53f), Quaternion.Euler(0, -90,0) );
 			totalbike = 3;
 			Bikelist.Add(Bike181);
 			Bikelist.Add(Bike182);
 			Bikelist.Add(Bike183);
 
-			GameObject Arrw181=(GameObject)Instantiate(Arrow_Obj[0], new Vector3(262.2f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
+			GameObject Arrw181=Instantiate(Arrow_Obj[0], new Vector3(262.2f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
 
-			GameObject Arrw182=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(248.8f, -40.6f, -34.51f), Quaternion.Euler(0, -90, -90));
-			GameObject Arrw183=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(275.6f, -40.6f, -34.51f), Quaternion.Euler(0, -90, -90));
-			GameObject Arrw184=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(327.7f, -40.6f, -25.6f), Quaternion.Euler(0, 0, 90));
-			GameObject Arrw185=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(316.9f, -40.6f, -62.5f), Quaternion.Euler(0, -90, -90));
+			GameObject Arrw182=Instantiate(Arrow_Obj[1], new Vector3(248.8f, -40.6f, -34.51f), Quaternion.Euler(0, -90, -90));
+			GameObject Arrw183=Instantiate(Arrow_Obj[1], new Vector3(275.6f, -40.6f, -34.51f), Quaternion.Euler(0, -90, -90));
+			GameObject Arrw184=Instantiate(Arrow_Obj[1], new Vector3(327.7f, -40.6f, -25.6f), Quaternion.Euler(0, 0, 90));
+			GameObject Arrw185=Instantiate(Arrow_Obj[1], new Vector3(316.9f, -40.6f, -62.5f), Quaternion.Euler(0, -90, -90));
 			break;
 		case 19:
 			PlayerPrefs.SetInt ("MyTruck", 1);
@@ -487,9 +487,9 @@ public class Level : MonoBehaviour {
 
 
 		
-			GameObject Bike191=(GameObject)Instantiate(Bike_Obj[0], new Vector3(-13.53f, -47.422f, -19.61f), Quaternion.Euler(0, 180,0) );
-			GameObject Bike192=(GameObject)Instantiate(Bike_Obj[4], new Vector3(-18.73f, -47.404f, -22.31f), Quaternion.Euler(0, 180,0) );
-			GameObject Bike193=(GameObject)Instantiate(Bike_Obj[2], new Vector3(-16.63f, -47.471f, -21.01f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike191=Instantiate(Bike_Obj[0], new Vector3(-13.53f, -47.422f, -19.61f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike192=Instantiate(Bike_Obj[4], new Vector3(-18.73f, -47.404f, -22.31f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike193=Instantiate(Bike_Obj[2], new Vector3(-16.63f, -47.471f, -21.01f), Quaternion.Euler(0, 180,0) );
 			Bikelist.Add(Bike191);
 			Bikelist.Add(Bike192);
 			Bikelist.Add(Bike193);
@@ -509,9 +509,9 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike201=(GameObject)Instantiate(Bike_Obj[2], new Vector3(-29.74f, -47.422f, -150.34f), Quaternion.Euler(0, -36.5f,0) );
-			GameObject Bike202=(GameObject)Instantiate(Bike_Obj[3], new Vector3(-27.53f, -47.422f, -148.7f), Quaternion.Euler(0, -36.5f,0) );
-			GameObject Bike203=(GameObject)Instantiate(Bike_Obj[1], new Vector3(-24.78f, -47.422f, -146.67f), Quaternion.Euler(0, -36.5f,0) );
+			GameObject Bike201=Instantiate(Bike_Obj[2], new Vector3(-29.74f, -47.422f, -150.34f), Quaternion.Euler(0, -36.5f,0) );
+			GameObject Bike202=Instantiate(Bike_Obj[3], new Vector3(-27.53f, -47.422f, -148.7f), Quaternion.Euler(0, -36.5f,0) );
+			GameObject Bike203=Instantiate(Bike_Obj[1], new Vector3(-24.78f, -47.422f, -146.67f), Quaternion.Euler(0, -36.5f,0) );
 			Bikelist.Add(Bike201);
 			Bikelist.Add(Bike202);
 			Bikelist.Add(Bike203);
@@ -531,9 +531,9 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike211=(GameObject)Instantiate(Bike_Obj[1], new Vector3(-21.6f, -47.422f, -19.7f), Quaternion.Euler(0, 104.3f,0) );
-			GameObject Bike212=(GameObject)Instantiate(Bike_Obj[3], new Vector3(-27.14f, -47.404f, -23.74f), Quaternion.Euler(0, 104.3f,0) );
-			GameObject Bike213=(GameObject)Instantiate(Bike_Obj[0], new Vector3(-24.7f, -47.471f, -21.1f), Quaternion.Euler(0, 104.3f,0) );
+			GameObject Bike211=Instantiate(Bike_Obj[1], new Vector3(-21.6f, -47.422f, -19.7f), Quaternion.Euler(0, 104.3f,0) );
+			GameObject Bike212=Instantiate(Bike_Obj[3], new Vector3(-27.14f, -47.404f, -23.74f), Quaternion.Euler(0, 104.3f,0) );
+			GameObject Bike213=Instantiate(Bike_Obj[0], new Vector3(-24.7f, -47.471f, -21.1f), Quaternion.Euler(0, 104.3f,0) );
 			Bikelist.Add(Bike211);
 			Bikelist.Add(Bike212);
 			Bikelist.Add(Bike213);
@@ -553,9 +553,9 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike221=(GameObject)Instantiate(Bike_Obj[0], new Vector3(-190.06f, -47.422f, -311.62f), Quaternion.Euler(0, -101.8f,0) );
-			GameObject Bike222=(GameObject)Instantiate(Bike_Obj[4], new Vector3(-189.44f, -47.422f, -314.61f), Quaternion.Euler(0, -101.8f,0) );
-			GameObject Bike223=(GameObject)Instantiate(Bike_Obj[2], new Vector3(-190.79f, -47.422f, -308.16f), Quaternion.Euler(0, -101.8f,0) );
+			GameObject Bike221=Instantiate(Bike_Obj[0], new Vector3(-190.06f, -47.422f, -311.62f), Quaternion.Euler(0, -101.8f,0) );
+			GameObject Bike222=Instantiate(Bike_Obj[4], new Vector3(-189.44f, -47.422f, -314.61f), Quaternion.Euler(0, -101.8f,0) );
+			GameObject Bike223=Instantiate(Bike_Obj[2], new Vector3(-190.79f, -47.422f, -308.16f), Quaternion.Euler(0, -101.8f,0) );
 			Bikelist.Add(Bike221);
 			Bikelist.Add(Bike222);
 			Bikelist.Add(Bike223);
@@ -575,9 +575,9 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike231=(GameObject)Instantiate(Bike_Obj[2], new Vector3(-40.31f, -47.422f, -144.61f), Quaternion.Euler(0, -8.88f,0) );
-			GameObject Bike232=(GameObject)Instantiate(Bike_Obj[4], new Vector3(-46.71f, -47.404f, -146.05f), Quaternion.Euler(0, -8.88f,0) );
-			GameObject Bike233=(GameObject)Instantiate(Bike_Obj[1], new Vector3(-43.61f, -47.471f, -144.75f), Quaternion.Euler(0, -8.88f,0) );
+			GameObject Bike231=Instantiate(Bike_Obj[2], new Vector3(-40.31f, -47.422f, -144.61f), Quaternion.Euler(0, -8.88f,0) );
+			GameObject Bike232=Instantiate(Bike_Obj[4], new Vector3(-46.71f, -47.404f, -146.05f), Quaternion.Euler(0, -8.88f,0) );
+			GameObject Bike233=Instantiate(Bike_Obj[1], new Vector3(-43.61f, -47.471f, -144.75f), Quaternion.Euler(0, -8.88f,0) );
 			Bikelist.Add(Bike231);
 			Bikelist.Add(Bike232);
 			Bikelist.Add(Bike233);
@@ -597,11 +597,11 @@ public class Level : MonoBehaviour {
 
 		
 
-			GameObject Bike241=(GameObject)Instantiate(Bike_Obj[0], new Vector3(254.63f, -47.23f, 72.54f), Quaternion.Euler(0, 180,0) );
-			GameObject Bike242=(GameObject)Instantiate(Bike_Obj[2], new Vector3(247.17f, -47.23f, 72.54f), Quaternion.Euler(0, 180,0) );
-			GameObject Bike243=(GameObject)Instantiate(Bike_Obj[4], new Vector3(271.98f, -47.23f, 34.53f), Quaternion.Euler(0, -90,0) );
-			GameObject Bike244=(GameObject)Instantiate(Bike_Obj[3], new Vector3(271.47f, -47.23f, 71.63f), Quaternion.Euler(0, 180,0) );
-			GameObject Bike245=(GameObject)Instantiate(Bike_Obj[1], new Vector3(240.91f, -47.23f, 72.27f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike241=Instantiate(Bike_Obj[0], new Vector3(254.63f, -47.23f, 72.54f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike242=Instantiate(Bike_Obj[2], new Vector3(247.17f, -47.23f, 72.54f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike243=Instantiate(Bike_Obj[4], new Vector3(271.98f, -47.23f, 34.53f), Quaternion.Euler(0, -90,0) );
+			GameObject Bike244=Instantiate(Bike_Obj[3], new Vector3(271.47f, -47.23f, 71.63f), Quaternion.Euler(0, 180,0) );
+			GameObject Bike245=Instantiate(Bike_Obj[1], new Vector3(240.91f, -47.23f, 72.27f), Quaternion.Euler(0, 180,0) );
 			Bikelist.Add(Bike241);
 			Bikelist.Add(Bike242);
 			Bikelist.Add(Bike243);
@@ -609,12 +609,12 @@ public class Level : MonoBehaviour {
 			Bikelist.Add(Bike245);
 			totalbike = 5;
 
-			GameObject Arrw241=(GameObject)Instantiate(Arrow_Obj[0], new Vector3(312.3f, -38.80f, 40f), Quaternion.Euler(0, 101.88f, 90));
+			GameObject Arrw241=Instantiate(Arrow_Obj[0], new Vector3(312.3f, -38.80f, 40f), Quaternion.Euler(0, 101.88f, 90));
 
-			GameObject Arrw242=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(236.3f, -40.6f, 48.5f), Quaternion.Euler(0, 0, -90));
-			GameObject Arrw243=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(253.4f, -40.6f, -32.1f), Quaternion.Euler(0, -90, -90));
-			GameObject Arrw244=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(327.7f, -40.6f, -25.6f), Quaternion.Euler(0, 0, 90));
-			GameObject Arrw245=(GameObject)Instantiate(Arrow_Obj[1], new Vector3(316.9f, -40.6f, -62.5f), Quaternion.Euler(0, -90, -90));
+			GameObject Arrw242=Instantiate(Arrow_Obj[1], new Vector3(236.3f, -40.6f, 48.5f), Quaternion.Euler(0, 0, -90));
+			GameObject Arrw243=Instantiate(Arrow_Obj[1], new Vector3(253.4f, -40.6f, -32.1f), Quaternion.Euler(0, -90, -90));
+			GameObject Arrw244=Instantiate(Arrow_Obj[1], new Vector3(327.7f, -40.6f, -25.6f), Quaternion.Euler(0, 0, 90));
+			GameObject Arrw245=Instantiate(Arrow_Obj[1], new Vector3(316.9f, -40.6f, -62.5f), Quaternion.Euler(0, -90, -90));
 
 			break;
 	}

@@ -135,11 +135,11 @@ public class Splace : MonoBehaviour
 
     public void setting_Click()// it will enable to Settings
     {
-        ((Behaviour)setting).enabled = true;
+        setting.enabled = true;
     }
     public void Close_Setting()//For close
     {
-        ((Behaviour)setting).enabled = false;
+        setting.enabled = false;
 
     }
     public void PrivacyPolicyClick()
@@ -219,17 +219,17 @@ public class Splace : MonoBehaviour
     //To open languages Bar
     public void Lan_Click()
     {
-        ((Behaviour)LanguageC).enabled = true;
+        LanguageC.enabled = true;
     }
 
 
     public void Close_Lan()
     {
-        ((Behaviour)LanguageC).enabled = false;
+        LanguageC.enabled = false;
     }
     public void Exit_Click()
     {
-        ((Behaviour)ExitC).enabled = true;
+        ExitC.enabled = true;
     }
     public void Yes_Exit()
     {
@@ -237,7 +237,7 @@ public class Splace : MonoBehaviour
     }
     public void No_Click()
     {
-        ((Behaviour)ExitC).enabled = false;
+        ExitC.enabled = false;
     }
 
     public void musicOnOff()
@@ -305,20 +305,20 @@ public class Splace : MonoBehaviour
     }
     public void fb_Click()
     {
-        ((Behaviour)FaceBookC).enabled = true;
+        FaceBookC.enabled = true;
     }
     public void close_FB()
     {
-        ((Behaviour)FaceBookC).enabled = false;
+        FaceBookC.enabled = false;
     }
     //For FreeCoin
     public void FRee_Coin()
     {
-        ((Behaviour)Free_Coin).enabled = true;
+        Free_Coin.enabled = true;
     }
     public void Close_Free()
     {
-        ((Behaviour)Free_Coin).enabled = false;
+        Free_Coin.enabled = false;
 
     }
     public void More_Game()
@@ -333,12 +333,12 @@ public class Splace : MonoBehaviour
     }
     public void Ok_NoINter()
     {
-        ((Behaviour)NO_Internet).enabled = false;
+        NO_Internet.enabled = false;
     }
 
     public void Watch_Video_Click()
     {
-        ((Behaviour)Free_Coin).enabled = false;
+        Free_Coin.enabled = false;
 
         // The panel is closed before the check starts, so it is not left open behind the ad or the
         // no-connection panel.
@@ -369,7 +369,7 @@ public class Splace : MonoBehaviour
         }
         else
         {
-            ((Behaviour)NO_Internet).enabled = true;
+            NO_Internet.enabled = true;
 
         }
         StopCoroutine("CheckInternetConnection");

@@ -46,7 +46,6 @@ Liftc.SetActive(false);
     }
     void gethited()
     {
-        int truck = PlayerPrefs.GetInt("MyTruck");
         // The checks run only when the speed is below 5 and all four wheels touch ground. If any
         // wheel is airborne, the lift's visibility is left as it was.
         if (GetComponent<RCC_CarControllerV3>().speed < 5 && RearLeftWheel.GetGroundHit(out WheelHitRL) && RearRightWheel.GetGroundHit(out WheelHitRR) && FrontLeftWheel.GetGroundHit(out WheelHitFL) && FrontRightWheel.GetGroundHit(out WheelHitFR))

@@ -290,85 +290,79 @@ public class Cardriver : MonoBehaviour {
     void OnCollisionEnter(Collision other)
     {
 
-        // max is always 1, so the static Crash, shared by all instances, is always set true and
-        // the damage branch always runs.
-        int max = 1;
+        // Crash is static, shared by all instances, and set true on every collision.
+        Crash = true;
 
-        Crash = max != 0;
-
-        if (max != 0)
+		
+        if (other.collider.CompareTag("City"))
         {
+			// In mode 2 the fill goes 1, 0.8, 0.6, 0.4, 0.2, then near 0, so the fifth hit
+			// calls Game_Over. In mode 1 the second hit does. Every later hit calls it again.
+			CarLife.fillAmount -= Life;
+			if (CarLife.fillAmount <= 0.1f) {
+
+				GameObject P = GameObject.FindGameObjectWithTag ("MainCamera");
+				if (P) {
+					Play_Area PP = P.GetComponent<Play_Area> ();
+					PP.Game_Over ();
+				}
 			
-            if (other.collider.CompareTag("City"))
-            {
-				// In mode 2 the fill goes 1, 0.8, 0.6, 0.4, 0.2, then near 0, so the fifth hit
-				// calls Game_Over. In mode 1 the second hit does. Every later hit calls it again.
-				CarLife.fillAmount -= Life;
-				if (CarLife.fillAmount <= 0.1f) {
-
-					GameObject P = GameObject.FindGameObjectWithTag ("MainCamera");
-					if (P) {
-						Play_Area PP = P.GetComponent<Play_Area> ();
-						PP.Game_Over ();
-					}
-				
-				}
-               
-            }
-			else 	if (other.collider.CompareTag("Male"))
-			{
-					// Pedestrian hits first play a sound through the BGSound on the object named
-					// forSound, if it exists, then take the same damage.
-					GameObject G = GameObject.Find("forSound");
-					if(G){
-					BGSound BB =G.GetComponent<BGSound>();
-					            BB.Man_Hit();
-					}
-				CarLife.fillAmount -= Life;
-				if (CarLife.fillAmount <= 0.1f) {
-
-					GameObject P = GameObject.FindGameObjectWithTag ("MainCamera");
-					if (P) {
-						Play_Area PP = P.GetComponent<Play_Area> ();
-						PP.Game_Over ();
-					}
-				
-				}
 			}
-				else 	if (other.collider.CompareTag("Female"))
-			{
-					GameObject G = GameObject.Find("forSound");
-					if(G){
-					BGSound BB =G.GetComponent<BGSound>();
-					            BB.Girl_Hit();
-					}
-				CarLife.fillAmount -= Life;
-					if (CarLife.fillAmount <= 0.1f) {
-
-						GameObject P = GameObject.FindGameObjectWithTag ("MainCamera");
-						if (P) {
-							Play_Area PP = P.GetComponent<Play_Area> ();
-							PP.Game_Over ();
-						}
-
-					}
-						
-			}
-			else 	if (other.collider.CompareTag("AI_Car"))
-			{
-			
-				CarLife.fillAmount -= Life;
-				if (CarLife.fillAmount <= 0.1f) {
-
-					GameObject P = GameObject.FindGameObjectWithTag ("MainCamera");
-					if (P) {
-						Play_Area PP = P.GetComponent<Play_Area> ();
-						PP.Game_Over ();
-					}
-
-				}
-			}
+           
         }
+		else 	if (other.collider.CompareTag("Male"))
+		{
+				// Pedestrian hits first play a sound through the BGSound on the object named
+				// forSound, if it exists, then take the same damage.
+				GameObject G = GameObject.Find("forSound");
+				if(G){
+				BGSound BB =G.GetComponent<BGSound>();
+				            BB.Man_Hit();
+				}
+			CarLife.fillAmount -= Life;
+			if (CarLife.fillAmount <= 0.1f) {
+
+				GameObject P = GameObject.FindGameObjectWithTag ("MainCamera");
+				if (P) {
+					Play_Area PP = P.GetComponent<Play_Area> ();
+					PP.Game_Over ();
+				}
+			
+			}
+		}
+			else 	if (other.collider.CompareTag("Female"))
+		{
+				GameObject G = GameObject.Find("forSound");
+				if(G){
+				BGSound BB =G.GetComponent<BGSound>();
+				            BB.Girl_Hit();
+				}
+			CarLife.fillAmount -= Life;
+				if (CarLife.fillAmount <= 0.1f) {
+
+					GameObject P = GameObject.FindGameObjectWithTag ("MainCamera");
+					if (P) {
+						Play_Area PP = P.GetComponent<Play_Area> ();
+						PP.Game_Over ();
+					}
+
+				}
+					
+		}
+		else 	if (other.collider.CompareTag("AI_Car"))
+		{
+		
+			CarLife.fillAmount -= Life;
+			if (CarLife.fillAmount <= 0.1f) {
+
+				GameObject P = GameObject.FindGameObjectWithTag ("MainCamera");
+				if (P) {
+					Play_Area PP = P.GetComponent<Play_Area> ();
+					PP.Game_Over ();
+				}
+
+			}
+		}
 			
     }
 

@@ -120,8 +120,8 @@ public class Level : MonoBehaviour {
 			Bikelist.Add(Bike32);
 			Bikelist.Add(Bike33);
 
-			GameObject Arrw35=Instantiate(Arrow_Obj[0], new Vector3(261.29f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
-			GameObject Arrw36=Instantiate(Arrow_Obj[1], new Vector3(269.52f, -40.62f, -103.99f), Quaternion.Euler(0, -68.71f, -90));
+			Instantiate(Arrow_Obj[0], new Vector3(261.29f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
+			Instantiate(Arrow_Obj[1], new Vector3(269.52f, -40.62f, -103.99f), Quaternion.Euler(0, -68.71f, -90));
 
 			break;
 		case 4:
@@ -232,9 +232,9 @@ public class Level : MonoBehaviour {
 			Bikelist.Add(Bike83);
 			Bikelist.Add(Bike85);
 
-			GameObject Arrw81=Instantiate(Arrow_Obj[0], new Vector3(323.8f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
-			GameObject Arrw82=Instantiate(Arrow_Obj[1], new Vector3(302.29f, -40.62f, -34.22f), Quaternion.Euler(0, 90, 90));
-			GameObject Arrw81_1=Instantiate(Arrow_Obj[1], new Vector3(263.2f, -40.62f, -34.22f), Quaternion.Euler(0, 90, 90));
+			Instantiate(Arrow_Obj[0], new Vector3(323.8f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
+			Instantiate(Arrow_Obj[1], new Vector3(302.29f, -40.62f, -34.22f), Quaternion.Euler(0, 90, 90));
+			Instantiate(Arrow_Obj[1], new Vector3(263.2f, -40.62f, -34.22f), Quaternion.Euler(0, 90, 90));
 
 
 			break;
@@ -344,13 +344,13 @@ public class Level : MonoBehaviour {
 			Bikelist.Add(Bike133);
 			totalbike = 3;
 
-			GameObject Arrw131=Instantiate(Arrow_Obj[0], new Vector3(248.9f, -40.6f, -72.50f), Quaternion.Euler(180, 27.44f, -90));
+			Instantiate(Arrow_Obj[0], new Vector3(248.9f, -40.6f, -72.50f), Quaternion.Euler(180, 27.44f, -90));
 
-			GameObject Arrw132=Instantiate(Arrow_Obj[1], new Vector3(244.74f, -40.6f, -31.2f), Quaternion.Euler(180, 0, -90));
-			GameObject Arrw133=Instantiate(Arrow_Obj[1], new Vector3(250.3f, -40.6f, 56.04f), Quaternion.Euler(180, 90, -90));
-			GameObject Arrw134=Instantiate(Arrow_Obj[1], new Vector3(288.5f, -40.6f, 59.1f), Quaternion.Euler(180, 90, -90));
-			GameObject Arrw135=Instantiate(Arrow_Obj[1], new Vector3(323.8f, -38.8f, 48.2f), Quaternion.Euler(0, 0, 90));
-			GameObject Arrw136=Instantiate(Arrow_Obj[1], new Vector3(311.2f, -40.6f, -31.84f), Quaternion.Euler(0, -90, -90));
+			Instantiate(Arrow_Obj[1], new Vector3(244.74f, -40.6f, -31.2f), Quaternion.Euler(180, 0, -90));
+			Instantiate(Arrow_Obj[1], new Vector3(250.3f, -40.6f, 56.04f), Quaternion.Euler(180, 90, -90));
+			Instantiate(Arrow_Obj[1], new Vector3(288.5f, -40.6f, 59.1f), Quaternion.Euler(180, 90, -90));
+			Instantiate(Arrow_Obj[1], new Vector3(323.8f, -38.8f, 48.2f), Quaternion.Euler(0, 0, 90));
+			Instantiate(Arrow_Obj[1], new Vector3(311.2f, -40.6f, -31.84f), Quaternion.Euler(0, -90, -90));
 			break;
 		case 14:
 
@@ -467,12 +467,12 @@ public class Level : MonoBehaviour {
 			Bikelist.Add(Bike182);
 			Bikelist.Add(Bike183);
 
-			GameObject Arrw181=Instantiate(Arrow_Obj[0], new Vector3(262.2f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
+			Instantiate(Arrow_Obj[0], new Vector3(262.2f, -38.80f, 48.2f), Quaternion.Euler(0, 0, 90));
 
-			GameObject Arrw182=Instantiate(Arrow_Obj[1], new Vector3(248.8f, -40.6f, -34.51f), Quaternion.Euler(0, -90, -90));
-			GameObject Arrw183=Instantiate(Arrow_Obj[1], new Vector3(275.6f, -40.6f, -34.51f), Quaternion.Euler(0, -90, -90));
-			GameObject Arrw184=Instantiate(Arrow_Obj[1], new Vector3(327.7f, -40.6f, -25.6f), Quaternion.Euler(0, 0, 90));
-			GameObject Arrw185=Instantiate(Arrow_Obj[1], new Vector3(316.9f, -40.6f, -62.5f), Quaternion.Euler(0, -90, -90));
+			Instantiate(Arrow_Obj[1], new Vector3(248.8f, -40.6f, -34.51f), Quaternion.Euler(0, -90, -90));
+			Instantiate(Arrow_Obj[1], new Vector3(275.6f, -40.6f, -34.51f), Quaternion.Euler(0, -90, -90));
+			Instantiate(Arrow_Obj[1], new Vector3(327.7f, -40.6f, -25.6f), Quaternion.Euler(0, 0, 90));
+			Instantiate(Arrow_Obj[1], new Vector3(316.9f, -40.6f, -62.5f), Quaternion.Euler(0, -90, -90));
 			break;
 		case 19:
 			PlayerPrefs.SetInt ("MyTruck", 1);
@@ -609,12 +609,12 @@ public class Level : MonoBehaviour {
 			Bikelist.Add(Bike245);
 			totalbike = 5;
 
-			GameObject Arrw241=Instantiate(Arrow_Obj[0], new Vector3(312.3f, -38.80f, 40f), Quaternion.Euler(0, 101.88f, 90));
+			Instantiate(Arrow_Obj[0], new Vector3(312.3f, -38.80f, 40f), Quaternion.Euler(0, 101.88f, 90));
 
-			GameObject Arrw242=Instantiate(Arrow_Obj[1], new Vector3(236.3f, -40.6f, 48.5f), Quaternion.Euler(0, 0, -90));
-			GameObject Arrw243=Instantiate(Arrow_Obj[1], new Vector3(253.4f, -40.6f, -32.1f), Quaternion.Euler(0, -90, -90));
-			GameObject Arrw244=Instantiate(Arrow_Obj[1], new Vector3(327.7f, -40.6f, -25.6f), Quaternion.Euler(0, 0, 90));
-			GameObject Arrw245=Instantiate(Arrow_Obj[1], new Vector3(316.9f, -40.6f, -62.5f), Quaternion.Euler(0, -90, -90));
+			Instantiate(Arrow_Obj[1], new Vector3(236.3f, -40.6f, 48.5f), Quaternion.Euler(0, 0, -90));
+			Instantiate(Arrow_Obj[1], new Vector3(253.4f, -40.6f, -32.1f), Quaternion.Euler(0, -90, -90));
+			Instantiate(Arrow_Obj[1], new Vector3(327.7f, -40.6f, -25.6f), Quaternion.Euler(0, 0, 90));
+			Instantiate(Arrow_Obj[1], new Vector3(316.9f, -40.6f, -62.5f), Quaternion.Euler(0, -90, -90));
 
 			break;
 	}

@@ -126,11 +126,7 @@ public class Splace : MonoBehaviour
         // The total is read again every frame, so coins granted elsewhere appear without any
         // refresh call.
         int total_coin = PlayerPrefs.GetInt("Total_Coin");
-        {
-
-            CoinBox.text = "" + total_coin;
-
-        }
+        CoinBox.text = "" + total_coin;
     }
 
     public void setting_Click()// it will enable to Settings

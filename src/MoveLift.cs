@@ -4,14 +4,14 @@ public class MoveLift : MonoBehaviour {
 
 	public GameObject CranePark;
 
-	public bool foo;
+	public bool moving;
 
 	 public Animation Anim ;
 
 	 private int i;
 
 	void Start () {
-	foo = false ;
+	moving = false ;
 	}
 	
 	void Update () {
@@ -20,20 +20,20 @@ public class MoveLift : MonoBehaviour {
 
 	public void ReverseAnim()
 	{
-			foo = true ;
+			moving = true ;
 			Anim.CrossFade("Take 001") ;
 			Anim["Take 001"].speed = -1 ;
 	}
 
 	public void pauseAnim()
 	{
-		foo = false ;
+		moving = false ;
 	}
 
 	public void Resume()
 	{
 		Debug.Log ("Resume");
-			foo = true;
+			moving = true;
 			Anim.CrossFade ("Take 001");
 			Anim ["Take 001"].speed = 1;
 	}

@@ -17,7 +17,7 @@ public class StopLiftAnimation : MonoBehaviour {
 	{
 		if (col.gameObject.CompareTag ("StopAnim")) {
 			Debug.Log (col.gameObject.name);
-			if (move.foo == false) {
+			if (move.moving == false) {
 				move.Anim ["Take 001"].speed = 0f;
 			
 			}

@@ -22,7 +22,7 @@ public class BRAVELINSmoothCamera : MonoBehaviour {
 	public RCC_Camera Rcc_Cam;
 
 	int angle;
-	int temp;
+	int truck;
 
 
 	public void Start()
@@ -48,36 +48,36 @@ public class BRAVELINSmoothCamera : MonoBehaviour {
 
 	public void Change_Truck()
 	{
-		temp = PlayerPrefs.GetInt ("MyTruck");
-		if (temp == 0) {
-			temp = 1;
+		truck = PlayerPrefs.GetInt ("MyTruck");
+		if (truck == 0) {
+			truck = 1;
 			height = 8f;
 			distance = 16f;
-		} else if(temp == 1) {
-			temp = 2; 
+		} else if(truck == 1) {
+			truck = 2; 
 			height = 8f;
 			distance = 16f;
-		}else if(temp == 2) {
-			temp = 3; 
+		}else if(truck == 2) {
+			truck = 3; 
 			height = 2.5f;
 			distance = 7;
-		}else if(temp == 3) {
-			temp = 0;
+		}else if(truck == 3) {
+			truck = 0;
 			height = 8f;
 			distance = 16f;
 		}
 
-		PlayerPrefs.SetInt ("MyTruck", temp);
+		PlayerPrefs.SetInt ("MyTruck", truck);
 
 		Restart ();
 
 		foreach (GameObject t in UserTruck) {
 			t.SetActive (false);
 		}
-			UserTruck [temp].SetActive (true);
-			target = UserTruck [temp].transform;
+			UserTruck [truck].SetActive (true);
+			target = UserTruck [truck].transform;
 
-		UserTruck [temp].GetComponent<RCC_CarControllerV3> ().KillOrStartEngine ();
+		UserTruck [truck].GetComponent<RCC_CarControllerV3> ().KillOrStartEngine ();
 
 		cameraSet();
 
@@ -92,15 +92,15 @@ public class BRAVELINSmoothCamera : MonoBehaviour {
 	public void Controller()
 	{
 
-		int num = PlayerPrefs.GetInt("Controller");
-		Debug.Log (num);
-		if (num == 0) {
+		int controller = PlayerPrefs.GetInt("Controller");
+		Debug.Log (controller);
+		if (controller == 0) {
 			PlayerPrefs.SetInt("Controller",0);
 		}
-			else if (num == 1) {
+			else if (controller == 1) {
 			PlayerPrefs.SetInt("Controller",1);
 			}
-			else if (num == 2) {
+			else if (controller == 2) {
 			PlayerPrefs.SetInt("Controller",2);
 			}
 		

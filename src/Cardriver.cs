@@ -170,8 +170,8 @@ public class Cardriver : MonoBehaviour {
     /// </summary>
     IEnumerator Anim()
     {
-        int Temp = PlayerPrefs.GetInt("MyTruck");
-        if (Temp == 1)
+        int truck = PlayerPrefs.GetInt("MyTruck");
+        if (truck == 1)
         {
             if (i == 0)
             {

@@ -11,8 +11,8 @@ public class Chooselevel : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int k0 = PlayerPrefs.GetInt ("Total_Coin");
-		CoinBox.text = k0.ToString ();
+		int totalCoin = PlayerPrefs.GetInt ("Total_Coin");
+		CoinBox.text = totalCoin.ToString ();
 		SetStars ();
 		setStar_LockTexture ();
 		GameObject mobileAD= GameObject.Find("Mobile_AD");
@@ -25,8 +25,8 @@ public class Chooselevel : MonoBehaviour {
 	//set level star.
 	void SetStars()
 	{
-		int k0 = PlayerPrefs.GetInt ("unlockLevel");
-		for (int i=0; i<k0; i++) {
+		int unlockLevel = PlayerPrefs.GetInt ("unlockLevel");
+		for (int i=0; i<unlockLevel; i++) {
 			if(PlayerPrefs.GetInt("LevelStar_"+(i+1))!=0){
 				StarImg[i].texture=StarTex[PlayerPrefs.GetInt("LevelStar_"+(i+1))-1];
 			}
@@ -35,16 +35,16 @@ public class Chooselevel : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		int k0 = PlayerPrefs.GetInt ("Total_Coin");
-		CoinBox.text = k0.ToString ();
+		int totalCoin = PlayerPrefs.GetInt ("Total_Coin");
+		CoinBox.text = totalCoin.ToString ();
 	
 	}
 
 	//hide the lock images of all unlocked levels.
 	void setStar_LockTexture()
 	{
-		int k0 = PlayerPrefs.GetInt ("unlockLevel");
-		for (int i=0; i<k0; i++) {
+		int unlockLevel = PlayerPrefs.GetInt ("unlockLevel");
+		for (int i=0; i<unlockLevel; i++) {
 			Lock[i].enabled=false;
 		}
 	}

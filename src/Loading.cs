@@ -15,12 +15,12 @@ public class Loading : MonoBehaviour {
 
     Time.timeScale = 1;
 
-    GameObject htd = GameObject.Find("Mobile_AD");
-    if (htd) {
+    GameObject mobileObj = GameObject.Find("Mobile_AD");
+    if (mobileObj) {
 
-      GoogleMobileAdsDemoScript GidScust = htd.GetComponent<GoogleMobileAdsDemoScript> ();
-      GidScust.HideBannerTop ();
-      GidScust.HideBannerAds ();
+      GoogleMobileAdsDemoScript mobile = mobileObj.GetComponent<GoogleMobileAdsDemoScript> ();
+      mobile.HideBannerTop ();
+      mobile.HideBannerAds ();
     }
 
 

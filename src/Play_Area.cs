@@ -72,8 +72,8 @@ public class Play_Area : MonoBehaviour {
 	public void VolumeONOFF()
 	{
 
-		int num = PlayerPrefs.GetInt("soundImage");
-		if (num != 1) {
+		int soundImage = PlayerPrefs.GetInt("soundImage");
+		if (soundImage != 1) {
 
 			GameObject suSoundObj = GameObject.Find ("forSound");
 			if(suSoundObj){

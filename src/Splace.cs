@@ -65,14 +65,14 @@ public class Splace : MonoBehaviour
         Time.timeScale = 1;
         // allSound stays 0 until musicOnOff has run once. In that case the sound images keep their
         // scene defaults.
-        int z1 = PlayerPrefs.GetInt("allSound");
-        if (z1 == 1)
+        int allSound = PlayerPrefs.GetInt("allSound");
+        if (allSound == 1)
         {
 
             // On first launch OneTimeSound is still 0, so VolumeONOFF reads soundImage=0 and
             // starts the music with the on textures.
-            int cR = PlayerPrefs.GetInt("OneTimeSound");
-            if (cR == 0)
+            int oneTimeSound = PlayerPrefs.GetInt("OneTimeSound");
+            if (oneTimeSound == 0)
             {
                 VolumeONOFF();
                 PlayerPrefs.SetInt("OneTimeSound", 12345);
@@ -244,8 +244,8 @@ public class Splace : MonoBehaviour
         if (sO == 0)
         {
             // setTo 1
-            GameObject NW = GameObject.Find("forSound");
-            BGSound B = NW.GetComponent<BGSound>();
+            GameObject forSound = GameObject.Find("forSound");
+            BGSound B = forSound.GetComponent<BGSound>();
             // Both branches call playAreaStop, so toggling always leaves that sound stopped.
             B.bgStop();
             B.playAreaStop();
@@ -260,8 +260,8 @@ public class Splace : MonoBehaviour
         else
         {
             // setTo 0
-            GameObject NW = GameObject.Find("forSound");
-            BGSound B = NW.GetComponent<BGSound>();
+            GameObject forSound = GameObject.Find("forSound");
+            BGSound B = forSound.GetComponent<BGSound>();
             B.bgPlay();
             B.playAreaStop();
             Sound.texture = SoundT[1];
@@ -279,8 +279,8 @@ public class Splace : MonoBehaviour
 
         if (soundi != 1)
         {
-            GameObject NW = GameObject.Find("forSound");
-            BGSound B = NW.GetComponent<BGSound>();
+            GameObject forSound = GameObject.Find("forSound");
+            BGSound B = forSound.GetComponent<BGSound>();
             B.bgPlay();
             B.playAreaStop();
             Sound.texture = SoundT[1];
@@ -289,8 +289,8 @@ public class Splace : MonoBehaviour
         }
         else
         {
-            GameObject NW = GameObject.Find("forSound");
-            BGSound B = NW.GetComponent<BGSound>();
+            GameObject forSound = GameObject.Find("forSound");
+            BGSound B = forSound.GetComponent<BGSound>();
             B.bgStop();
             B.playAreaStop();
             Sound.texture = SoundT[0];   // offImage

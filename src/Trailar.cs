@@ -31,51 +31,51 @@ public class Trailar : MonoBehaviour
       CarLife.fillAmount -= Life;
       if(CarLife.fillAmount <= 0.1f)
       {
-        GameObject JOin = GameObject.FindGameObjectWithTag("MainCamera");
-        if (JOin) {
+        GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
+        if (mainCamera) {
 
-          Play_Area Obj1 = JOin.GetComponent<Play_Area> ();
-          Obj1.Game_Over ();
+          Play_Area playArea = mainCamera.GetComponent<Play_Area> ();
+          playArea.Game_Over ();
         }
       }
     }
     if(other.collider.CompareTag("Male"))
     {
-      GameObject atAni = GameObject.Find ("forSound");
-      if (atAni) {
+      GameObject forSound = GameObject.Find ("forSound");
+      if (forSound) {
 
-        BGSound puga = atAni.GetComponent<BGSound> ();
-        puga.Man_Hit ();
+        BGSound bgSound = forSound.GetComponent<BGSound> ();
+        bgSound.Man_Hit ();
       }
 
       CarLife.fillAmount -= Life;
       if(CarLife.fillAmount <= 0.1f)
       {
-        GameObject JOin = GameObject.FindGameObjectWithTag("MainCamera");
-        if (JOin) {
+        GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
+        if (mainCamera) {
 
-          Play_Area Obj1 = JOin.GetComponent<Play_Area> ();
-          Obj1.Game_Over ();
+          Play_Area playArea = mainCamera.GetComponent<Play_Area> ();
+          playArea.Game_Over ();
         }
       }
     }
     if(other.collider.CompareTag("Female"))
     {
-      GameObject atAni = GameObject.Find ("forSound");
-      if (atAni) {
+      GameObject forSound = GameObject.Find ("forSound");
+      if (forSound) {
 
-        BGSound puga = atAni.GetComponent<BGSound> ();
-        puga.Girl_Hit ();
+        BGSound bgSound = forSound.GetComponent<BGSound> ();
+        bgSound.Girl_Hit ();
       }
 
       CarLife.fillAmount -= Life;
       if(CarLife.fillAmount <= 0.1f)
       {
-        GameObject JOin = GameObject.FindGameObjectWithTag("MainCamera");
-        if (JOin) {
+        GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
+        if (mainCamera) {
 
-          Play_Area Obj1 = JOin.GetComponent<Play_Area> ();
-          Obj1.Game_Over ();
+          Play_Area playArea = mainCamera.GetComponent<Play_Area> ();
+          playArea.Game_Over ();
         }
       }
     }
@@ -84,11 +84,11 @@ public class Trailar : MonoBehaviour
       CarLife.fillAmount -= Life;
       if(CarLife.fillAmount <= 0.1f)
       {
-        GameObject JOin = GameObject.FindGameObjectWithTag("MainCamera");
-        if (JOin) {
+        GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
+        if (mainCamera) {
 
-          Play_Area Obj1 = JOin.GetComponent<Play_Area> ();
-          Obj1.Game_Over ();
+          Play_Area playArea = mainCamera.GetComponent<Play_Area> ();
+          playArea.Game_Over ();
         }
       }
     }
@@ -102,18 +102,18 @@ public class Trailar : MonoBehaviour
     if(other.CompareTag("CheckPoint"))
     {
 
-      GameObject JOin = GameObject.FindGameObjectWithTag("MainCamera");
-      if (JOin) {
+      GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
+      if (mainCamera) {
 
-        Level Obj1 = JOin.GetComponent<Level> ();
-        Obj1.ShowNextPoint ();
+        Level level = mainCamera.GetComponent<Level> ();
+        level.ShowNextPoint ();
       }
 
-      GameObject atAni = GameObject.Find ("forSound");
-      if (atAni) {
+      GameObject forSound = GameObject.Find ("forSound");
+      if (forSound) {
 
-        BGSound puga = atAni.GetComponent<BGSound> ();
-        puga.Coin_S ();
+        BGSound bgSound = forSound.GetComponent<BGSound> ();
+        bgSound.Coin_S ();
       }
     }
   }

@@ -1,4 +1,4 @@
-// Jobs 13 to 17: a level's setup, checkpoints, parking, loading the bikes and the delivery.
+// A level's setup, checkpoints, parking, loading the bikes and the delivery.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

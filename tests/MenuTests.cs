@@ -1,4 +1,4 @@
-// Jobs 1 to 12: the menus, through the start's scenes and commands.
+// The menus, through the start's scenes and commands.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

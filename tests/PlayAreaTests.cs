@@ -1,4 +1,4 @@
-// Jobs 18 to 24: damage, health and time bought back, the timer, pause, cameras, gear and horn.
+// Damage, health and time bought back, the timer, pause, cameras, gear and horn.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Jobs 25 to 31: changing truck, the lift, doors, traffic, pedestrians, sound and the helpers.
+// Changing truck, the lift, doors, traffic, pedestrians, sound and the helpers.
 using System.Linq;
 using UnityEngine;
 using Xunit;
